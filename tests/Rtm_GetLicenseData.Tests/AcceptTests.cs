@@ -57,8 +57,9 @@ namespace Rtm_GetLicenseData.Tests
             Assert.Equal(Dns.GetHostName(), (string)license["ComputerName"]);
             Assert.Equal(Environment.UserName, (string)license["UserNameForLogin"]);
             Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), (string)license["LicenseCreationDate"]);
-            Assert.Equal(DateTime.Now.AddDays(30).ToString("yyyy-MM-dd"), (string)license["ExpiryDate"]);
-            Assert.Equal(DateTime.Now.AddDays(30).ToString("yyyy-MM-dd"), (string)license["MaintenanceDate"]);
+            string inThirtyDays = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd");
+            Assert.Equal(inThirtyDays, (string)license["ExpiryDate"]);
+            Assert.Equal(inThirtyDays, (string)license["MaintenanceDate"]);
             Assert.Equal("Leased", (string)license["LicenseType"]);
             Assert.Equal("Pelrirex", (string)license["LicenseVersion"]);
             Assert.Equal("Node Locked License", (string)license["Type"]);
