@@ -95,7 +95,7 @@ namespace Rtm_GetLicenseData.Tests
 
         private static string Search(string name)
         {
-            string[] windows = Xdotool("search --onlyvisible --name '" + name + "'").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] windows = Xdotool("search --onlyvisible --name \"" + name + "\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             return windows.Length > 0 ? windows[0] : null;
         }
 
