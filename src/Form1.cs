@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Management;
 using System.Net;
-using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Net.NetworkInformation;
 
@@ -148,7 +147,6 @@ namespace Rtm_GetLicenseData
             return formatted;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public void SaveLicenseJsonFile(LaptopLicense license)
         {
             // Get the computer name
