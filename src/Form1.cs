@@ -102,8 +102,7 @@ namespace Rtm_GetLicenseData
                 if (!String.IsNullOrEmpty(mac))
                 {
                     // Format MAC as AA:BB:CC:DD:EE:FF
-                    string formatted = string.Join(":", Enumerable.Range(0, mac.Length / 2).Select(i => mac.Substring(i * 2, 2)));
-                    return formatted;
+                    return string.Join(":", Enumerable.Range(0, mac.Length / 2).Select(i => mac.Substring(i * 2, 2)));
                 }
             }
             // No qualifying adapter leaves MACAddress empty in the saved license, and the save
